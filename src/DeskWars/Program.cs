@@ -1,0 +1,11 @@
+namespace DeskWars
+{
+    public static class Program
+    {
+        static void Main()
+        {
+            using (var game = new Game1())
+                game.Run();
+        }
+    }
+}
