@@ -54,9 +54,8 @@ namespace DeskWars
             // deals damage at most once.
             if (Vector2.Distance(bullet.Position, tmpEnemy.Position) < 16 && bullet.isVisible)
             {
-                // Damage goes to the enemy passed on this call, which can differ from the locked
-                // target.
-                nearestEnemy.Health -= tower.Damage;
+                // Damage goes to the locked target that the bullet reached.
+                tmpEnemy.Health -= tower.Damage;
                 bullet.isVisible = false;
             }
 
