@@ -657,8 +657,8 @@ namespace DeskWars
                     spriteBatch.Draw(AssetManager.Instance.textures["heartGrid"], new Rectangle(1280, 0, 110, 110), Color.White);
                     spriteBatch.Draw(AssetManager.Instance.textures["dollarGrid"], new Rectangle(1280, 110, 110, 110), Color.White);
 
-                    // The wave total shown is 50 on the easy level and 30 on the special level. It
-                    // is display text only and is not used by the code shown.
+                    // The wave total shown is 50 on the easy level and 30 on the special level,
+                    // the last wave before Player.Update declares the win.
                     spriteBatch.DrawString(AssetManager.Instance.spriteFonts["inGameFont20"], string.Format("Wave {0}/50", Player.Wave), new Vector2(25, 125), Color.Black);
                     spriteBatch.DrawString(AssetManager.Instance.spriteFonts["inGameFont30"], Player.Health.ToString(), new Vector2(1320, 30), Color.Black);
                     spriteBatch.DrawString(AssetManager.Instance.spriteFonts["inGameFont30"], Player.Money.ToString(), new Vector2(1320, 140), Color.Black);

@@ -54,8 +54,9 @@ namespace DeskWars
                 bullets.Clear();
             }
 
-            // The win is checked after the counter goes up, so it fires when wave 51 would start.
-            if (Wave > 50)
+            // The win is checked after the counter goes up, so it fires when the wave after the
+            // last would start: wave 31 on the special level, wave 51 on the easy one.
+            if (Wave > (Game1.CurrentGameState == Game1.GameState.LevelSpecial ? 30 : 50))
             {
                 AssetManager.Instance.soundEffects["win"].Play();
                 Game1.CurrentGameState = Game1.GameState.Win;
