@@ -46,7 +46,8 @@ namespace DeskWars
             Rectangle mouseRectangle = new Rectangle(mouse.X, mouse.Y, 1, 1);
 
             // isClicked stays true while the pointer is over the button, even after release, and
-            // clears only when the pointer leaves.
+            // Update clears it only when the pointer leaves; Game1 clears it where a click changes
+            // the screen.
             if (mouseRectangle.Intersects(rectangle))
             {
                 if (mouse.LeftButton == ButtonState.Pressed)

@@ -252,10 +252,16 @@ namespace DeskWars
                     // Each button's isClicked is tested before that button's Update on the same
                     // frame. The value used is the one from the previous frame's Update.
                     if (btnPlay.isClicked && previous.LeftButton == ButtonState.Released)
+                    {
                         CurrentGameState = GameState.SelectLevel;
+                        btnPlay.isClicked = false;
+                    }
 
                     if (btnCredits.isClicked && previous.LeftButton == ButtonState.Released)
+                    {
                         CurrentGameState = GameState.Credits;
+                        btnCredits.isClicked = false;
+                    }
 
                     if (btnExit.isClicked && previous.LeftButton == ButtonState.Released)
                         Exit();
@@ -275,6 +281,7 @@ namespace DeskWars
                         Player.Money = 400;
 
                         CurrentGameState = GameState.LevelEasy;
+                        btnLevelEasy.isClicked = false;
                     }
 
                     if (btnLevelSpecial.isClicked && previous.LeftButton == ButtonState.Released)
@@ -283,10 +290,14 @@ namespace DeskWars
                         Player.Money = 400;
 
                         CurrentGameState = GameState.LevelSpecial;
+                        btnLevelSpecial.isClicked = false;
                     }
 
                     if (btnBackLevelSelect.isClicked && previous.LeftButton == ButtonState.Released)
+                    {
                         CurrentGameState = GameState.MainMenu;
+                        btnBackLevelSelect.isClicked = false;
+                    }
 
                     btnLevelEasy.Update(current);
                     btnLevelSpecial.Update(current);
@@ -299,7 +310,10 @@ namespace DeskWars
                     MediaPlayer.Stop();
 
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
+                    {
                         CurrentGameState = GameState.MainMenu;
+                        btnHome.isClicked = false;
+                    }
 
                     if (btnPause.isClicked && previous.LeftButton == ButtonState.Released)
                     {
@@ -308,6 +322,7 @@ namespace DeskWars
                         PreviousGameState = GameState.LevelEasy;
 
                         CurrentGameState = GameState.Pause;
+                        btnPause.isClicked = false;
                     }
 
 
@@ -389,13 +404,17 @@ namespace DeskWars
                     MediaPlayer.Stop();
 
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
+                    {
                         CurrentGameState = GameState.MainMenu;
+                        btnHome.isClicked = false;
+                    }
 
                     if (btnPause.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         PreviousGameState = GameState.LevelSpecial;
 
                         CurrentGameState = GameState.Pause;
+                        btnPause.isClicked = false;
                     }
 
 
@@ -477,6 +496,7 @@ namespace DeskWars
                         Reset();
 
                         CurrentGameState = GameState.MainMenu;
+                        btnExitWin.isClicked = false;
                     }
 
                     btnExitWin.Update(current);
@@ -490,6 +510,7 @@ namespace DeskWars
                         Reset();
 
                         CurrentGameState = GameState.MainMenu;
+                        btnExitLose.isClicked = false;
                     }
 
                     btnExitLose.Update(current);
@@ -498,14 +519,20 @@ namespace DeskWars
                 case GameState.Credits:
 
                     if (btnBack.isClicked && previous.LeftButton == ButtonState.Released)
+                    {
                         CurrentGameState = GameState.MainMenu;
+                        btnBack.isClicked = false;
+                    }
 
                     btnBack.Update(current);
                     break;
 
                 case GameState.Pause:
                     if (btnResume.isClicked && previous.LeftButton == ButtonState.Released)
+                    {
                         CurrentGameState = PreviousGameState;
+                        btnResume.isClicked = false;
+                    }
 
                     if (btnExitPause.isClicked && previous.LeftButton == ButtonState.Released)
                     {
@@ -514,6 +541,7 @@ namespace DeskWars
                         Reset();
 
                         CurrentGameState = GameState.MainMenu;
+                        btnExitPause.isClicked = false;
                     }
 
                     btnResume.Update(current);

@@ -44,7 +44,8 @@ namespace Test1
             Rectangle mouseRectangle = new Rectangle(mouse.X, mouse.Y, 1, 1);
 
             // Once set, isClicked stays true while the cursor remains over the button, even after
-            // release; it clears only when the cursor leaves.
+            // release; Update clears it only when the cursor leaves, and Game1 where a click
+            // changes the screen.
             if (mouseRectangle.Intersects(rectangle))
             {
                 if (mouse.LeftButton == ButtonState.Pressed)

@@ -307,11 +307,13 @@ namespace Test1
                     if (btnPlay.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         CurrentGameState = GameState.SelectLevel;
+                        btnPlay.isClicked = false;
                     }
 
                     if (btnCredits.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                             CurrentGameState = GameState.Credits;
+                        btnCredits.isClicked = false;
                     }
 
                     if (btnExit.isClicked && previous.LeftButton == ButtonState.Released)
@@ -333,17 +335,20 @@ namespace Test1
                         player.Health = 100;
                         player.Money = 400;
                         CurrentGameState = GameState.LevelEasy;
+                        btnLevelEasy.isClicked = false;
                     }
                     if (btnLevelSpecial.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         player.Health = 200;
                         player.Money = 400;
                         CurrentGameState = GameState.LevelSpecial;
+                        btnLevelSpecial.isClicked = false;
                     }
 
                     if (btnBackLevelSelect.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         CurrentGameState = GameState.MainMenu;
+                        btnBackLevelSelect.isClicked = false;
                     }
                     btnLevelEasy.Update(current);
                     btnLevelSpecial.Update(current);
@@ -356,6 +361,7 @@ namespace Test1
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         CurrentGameState = GameState.MainMenu;
+                        btnHome.isClicked = false;
                     }
 
                     if (btnPause.isClicked && previous.LeftButton == ButtonState.Released)
@@ -364,6 +370,7 @@ namespace Test1
                         // same level.
                         PreviousGameState = GameState.LevelEasy;
                         CurrentGameState = GameState.Pause;
+                        btnPause.isClicked = false;
                     }
 
                     // Towers setup
@@ -612,12 +619,14 @@ namespace Test1
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         CurrentGameState = GameState.MainMenu;
+                        btnHome.isClicked = false;
                     }
 
                     if (btnPause.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         PreviousGameState = GameState.LevelSpecial;
                         CurrentGameState = GameState.Pause;
+                        btnPause.isClicked = false;
                     }
 
                     // Towers setup
@@ -833,6 +842,7 @@ namespace Test1
                         // cleared lists. MainMenu also resets on its next frame.
                         Reset();
                         CurrentGameState = GameState.MainMenu;
+                        btnExitWin.isClicked = false;
                     }
 
                     btnExitWin.Update(current);
@@ -846,6 +856,7 @@ namespace Test1
                         MediaPlayer.Play(mainMenuSound);
                         Reset();
                         CurrentGameState = GameState.MainMenu;
+                        btnExitLose.isClicked = false;
                     }
 
                     btnExitLose.Update(current);
@@ -857,6 +868,7 @@ namespace Test1
                     if (btnBack.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         CurrentGameState = GameState.MainMenu;
+                        btnBack.isClicked = false;
                     }
                     btnBack.Update(current);
 
@@ -867,6 +879,7 @@ namespace Test1
                     if (btnResume.isClicked && previous.LeftButton == ButtonState.Released)
                     {
                         CurrentGameState = PreviousGameState;
+                        btnResume.isClicked = false;
                     }
 
                     if (btnExitPause.isClicked && previous.LeftButton == ButtonState.Released)
@@ -874,6 +887,7 @@ namespace Test1
                         MediaPlayer.Play(mainMenuSound);
                         Reset();
                         CurrentGameState = GameState.MainMenu;
+                        btnExitPause.isClicked = false;
                     }
 
                     btnResume.Update(current);
