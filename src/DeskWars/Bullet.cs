@@ -16,6 +16,7 @@ namespace DeskWars
         public bool isVisible = true;
         public float Rotation { get; set; }
         public float TimeToLife { get; set; }
+        public Tower Tower { get; set; }
         private bool targetSet = false;
         private Enemy tmpEnemy;
 

@@ -51,27 +51,29 @@ namespace DeskWars
                 if (tower is MachineGun && tower.Time > 0.5)
                 {
                     tower.Time = 0;
-                    bullets.Add(new Bullet(AssetManager.Instance.textures["machineGunProjectile"], tower.Position));
+                    bullets.Add(new Bullet(AssetManager.Instance.textures["machineGunProjectile"], tower.Position) { Tower = tower });
                     tower.Shoot.Play();
                 }
                 else if(tower is RocketLauncher && tower.Time > 1)
                 {
                     tower.Time= 0;
-                    bullets.Add(new Bullet(AssetManager.Instance.textures["rocketLauncherProjectile"], tower.Position));
+                    bullets.Add(new Bullet(AssetManager.Instance.textures["rocketLauncherProjectile"], tower.Position) { Tower = tower });
                     tower.Shoot.Play();
                 }
                 else if(tower is PAK && tower.Time > 2)
                 {
                     tower.Time = 0;
-                    bullets.Add(new Bullet(AssetManager.Instance.textures["PAKProjectile"],tower.Position));
+                    bullets.Add(new Bullet(AssetManager.Instance.textures["PAKProjectile"],tower.Position) { Tower = tower });
                     tower.Shoot.Play();
                 }
-                // Every tower updates every bullet while it has a target in range, so with several
-                // such towers a bullet moves and ages once per tower each frame.
-                foreach (Bullet bullet in bullets)
-                {
+            }
+
+            // Each tower updates only the bullets it fired, with or without a target in range, so
+            // every bullet moves and ages once per frame.
+            foreach (Bullet bullet in bullets)
+            {
+                if (bullet.Tower == tower)
                     bullet.Update(bullet, tower, gameTime, tower.NearestEnemy);
-                }
             }
 
             tower.Time += (float)gameTime.ElapsedGameTime.TotalSeconds;

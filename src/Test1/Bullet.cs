@@ -10,6 +10,7 @@ namespace Test1
         Texture2D ProjectileTexture { get; }
         public float Rotation { get; set; }
         public float TimeToLife { get; set; }
+        public Tower Tower { get; set; }
         public bool isVisible = true;
 
         public Bullet(Texture2D projectileTexture, Vector2 position, float speed = 175f)

@@ -460,57 +460,59 @@ namespace Test1
                                     {
                                         bullets.Add(new Bullet(
                                             Content.Load<Texture2D>("Machine_Gun_Projectile"),
-                                            tower.Position, 175f));
+                                            tower.Position, 175f) { Tower = tower });
                                         tower.Shoot.Play();
                                     }
                                     else if (tower is RocketLauncher)
                                     {
                                         bullets.Add(new Bullet(
                                             Content.Load<Texture2D>("Rocket_Launcher_Projectile"),
-                                            tower.Position, 175f));
+                                            tower.Position, 175f) { Tower = tower });
                                         tower.Shoot.Play();
                                     }
                                     else if (tower is PAK)
                                     {
                                         bullets.Add(new Bullet(
                                             Content.Load<Texture2D>("PAK_Projectile"),
-                                            tower.Position, 175f));
+                                            tower.Position, 175f) { Tower = tower });
                                         tower.Shoot.Play();
                                     }
                                 }
-
-                                // Bullet logic
-                                foreach (var bullet in bullets)
-                                {
-                                    // A bullet lives one second; at 175 px/s it covers about 175
-                                    // px before it is hidden.
-                                    if (bullet.TimeToLife > 1)
-                                        bullet.isVisible = false;
-
-                                    // Bullets home in on the tower's current target rather than
-                                    // flying straight, so the direction is worked out again every
-                                    // frame.
-                                    var dir = Vector2.Normalize(tower.NearestEnemy.Position - bullet.Position);
-
-                                    bullet.Position += dir*(float) gameTime.ElapsedGameTime.TotalSeconds*bullet.Speed;
-                                    bullet.Rotation = (float) Math.Atan2(tower.NearestEnemy.Position.Y - bullet.Position.Y,
-                                                          tower.NearestEnemy.Position.X - bullet.Position.X) +
-                                                      ((float) Math.PI/2);
-
-                                    // A hit counts within 16 px of the target. The visibility
-                                    // check stops one bullet from doing damage on more than one
-                                    // frame.
-                                    if (Vector2.Distance(bullet.Position, tower.NearestEnemy.Position) < 16 && bullet.isVisible)
-                                    {
-                                        tower.NearestEnemy.Health -= tower.Damage;
-                                        bullet.isVisible = false;
-                                    }
-
-                                    // Lifetime is added after the hit test, so a bullet can still
-                                    // land a hit during the frame in which it expires.
-                                    bullet.TimeToLife += (float) gameTime.ElapsedGameTime.TotalSeconds;
-                                }
                             }
+                        }
+
+                        // Bullet logic
+                        // Each tower moves only the bullets it fired, with or without a target in
+                        // range, so every bullet moves and ages once per frame.
+                        foreach (var bullet in bullets.Where(b => b.Tower == tower))
+                        {
+                            // A bullet lives one second; at 175 px/s it covers about 175
+                            // px before it is hidden.
+                            if (bullet.TimeToLife > 1)
+                                bullet.isVisible = false;
+
+                            // Bullets home in on the tower's current target rather than
+                            // flying straight, so the direction is worked out again every
+                            // frame.
+                            var dir = Vector2.Normalize(tower.NearestEnemy.Position - bullet.Position);
+
+                            bullet.Position += dir*(float) gameTime.ElapsedGameTime.TotalSeconds*bullet.Speed;
+                            bullet.Rotation = (float) Math.Atan2(tower.NearestEnemy.Position.Y - bullet.Position.Y,
+                                                  tower.NearestEnemy.Position.X - bullet.Position.X) +
+                                              ((float) Math.PI/2);
+
+                            // A hit counts within 16 px of the target. The visibility
+                            // check stops one bullet from doing damage on more than one
+                            // frame.
+                            if (Vector2.Distance(bullet.Position, tower.NearestEnemy.Position) < 16 && bullet.isVisible)
+                            {
+                                tower.NearestEnemy.Health -= tower.Damage;
+                                bullet.isVisible = false;
+                            }
+
+                            // Lifetime is added after the hit test, so a bullet can still
+                            // land a hit during the frame in which it expires.
+                            bullet.TimeToLife += (float) gameTime.ElapsedGameTime.TotalSeconds;
                         }
                         // The reload timer counts up for every tower on every frame, in range or
                         // not.
@@ -696,54 +698,56 @@ namespace Test1
                                     {
                                         bullets.Add(new Bullet(
                                             Content.Load<Texture2D>("Machine_Gun_Projectile"),
-                                            tower.Position, 175f));
+                                            tower.Position, 175f) { Tower = tower });
                                         tower.Shoot.Play();
                                     }
                                     else if (tower is RocketLauncher)
                                     {
                                         bullets.Add(new Bullet(
                                             Content.Load<Texture2D>("Rocket_Launcher_Projectile"),
-                                            tower.Position, 175f));
+                                            tower.Position, 175f) { Tower = tower });
                                         tower.Shoot.Play();
                                     }
                                     else if (tower is PAK)
                                     {
                                         bullets.Add(new Bullet(
                                             Content.Load<Texture2D>("PAK_Projectile"),
-                                            tower.Position, 175f));
+                                            tower.Position, 175f) { Tower = tower });
                                         tower.Shoot.Play();
                                     }
                                 }
-
-                                // Bullet logic
-                                foreach (var bullet in bullets)
-                                {
-                                    if (bullet.TimeToLife > 1)
-                                        bullet.isVisible = false;
-
-                                    var dir = Vector2.Normalize(tower.NearestEnemy.Position - bullet.Position);
-
-                                    bullet.Position += dir * (float)gameTime.ElapsedGameTime.TotalSeconds * bullet.Speed;
-                                    bullet.Rotation = (float)Math.Atan2(tower.NearestEnemy.Position.Y - bullet.Position.Y,
-                                                          tower.NearestEnemy.Position.X - bullet.Position.X) +
-                                                      ((float)Math.PI / 2);
-
-                                    if (Vector2.Distance(bullet.Position, tower.NearestEnemy.Position) < 16 && bullet.isVisible)
-                                    {
-                                        tower.NearestEnemy.Health -= tower.Damage;
-                                        bullet.isVisible = false;
-                                    }
-
-                                    // On the special level a bullet is also dropped once it is
-                                    // farther from the target than the tower's range.
-                                    if (Vector2.Distance(bullet.Position, tower.NearestEnemy.Position) > tower.Range && bullet.isVisible)
-                                    {
-                                        bullet.isVisible = false;    
-                                    }
-
-                                    bullet.TimeToLife += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                                }
                             }
+                        }
+
+                        // Bullet logic
+                        // Each tower moves only the bullets it fired, with or without a target in
+                        // range, so every bullet moves and ages once per frame.
+                        foreach (var bullet in bullets.Where(b => b.Tower == tower))
+                        {
+                            if (bullet.TimeToLife > 1)
+                                bullet.isVisible = false;
+
+                            var dir = Vector2.Normalize(tower.NearestEnemy.Position - bullet.Position);
+
+                            bullet.Position += dir * (float)gameTime.ElapsedGameTime.TotalSeconds * bullet.Speed;
+                            bullet.Rotation = (float)Math.Atan2(tower.NearestEnemy.Position.Y - bullet.Position.Y,
+                                                  tower.NearestEnemy.Position.X - bullet.Position.X) +
+                                              ((float)Math.PI / 2);
+
+                            if (Vector2.Distance(bullet.Position, tower.NearestEnemy.Position) < 16 && bullet.isVisible)
+                            {
+                                tower.NearestEnemy.Health -= tower.Damage;
+                                bullet.isVisible = false;
+                            }
+
+                            // On the special level a bullet is also dropped once it is
+                            // farther from the target than the tower's range.
+                            if (Vector2.Distance(bullet.Position, tower.NearestEnemy.Position) > tower.Range && bullet.isVisible)
+                            {
+                                bullet.isVisible = false;    
+                            }
+
+                            bullet.TimeToLife += (float)gameTime.ElapsedGameTime.TotalSeconds;
                         }
                         tower.Time += (float)gameTime.ElapsedGameTime.TotalSeconds;
                     }

@@ -146,6 +146,37 @@ namespace DeskWars.Tests
         }
 
         [Fact]
+        public void BulletsAgeOncePerFrameBesideTwoTowersAndExpireWithNoTargetInRange()
+        {
+            StartLevel(EasyX);
+            foreach (var x in new[] { 60, 120 })
+            {
+                Click(SideX, MachineGunY);
+                Click(x, 320);
+            }
+            var enemies = Enemies.Cast<object>().ToList();
+            foreach (var enemy in enemies)
+                Set("Health", 1000, enemy);
+
+            // A bullet ages with the reload timer of the tower that fired it, not once per tower.
+            Assert.True(FramesUntil(180, () => Bullets.Count > 0));
+            var bullet = Bullets[0];
+            for (int i = 0; i < 10 && Bullets.Contains(bullet); i++)
+            {
+                var age = (float)Get("TimeToLife", bullet);
+                Assert.Contains(Towers.Cast<object>(), tower => Math.Abs((float)Get("Time", tower) - age) < 1e-4);
+                Frames(1);
+            }
+
+            foreach (var enemy in enemies)
+            {
+                Set("Position", new Vector2(680, 585), enemy);
+                Set("Count", 24, enemy);
+            }
+            Assert.True(FramesUntil(90, () => Bullets.Count == 0));
+        }
+
+        [Fact]
         public void EnemyThroughCostsHealthAndAnEmptiedWaveBringsTheNext()
         {
             StartLevel(EasyX);
