@@ -327,13 +327,17 @@ namespace DeskWars
 
 
                     if (btnMachineGun.isClicked == true)
+                    {
                         setMachineGun = true;
+                        setRocketLauncher = false;
+                        setPAK = false;
+                    }
 
                     // A purchase takes two clicks. The first click, on the sidebar button, arms
                     // the tower type. The second click, a fresh press inside ValidPos with enough
                     // money, places it. The sidebar buttons sit at x 1280, outside ValidPos, so
                     // the arming click can never place a tower itself. The arm flag stays set
-                    // until a tower is placed or Reset runs.
+                    // until a tower is placed, another type is armed or Reset runs.
                     if (setMachineGun == true && current.LeftButton == ButtonState.Pressed && Player.Money >= 150 && previous.LeftButton == ButtonState.Released && ValidPos(current))
                     {
                         // The tower is placed at the cursor position. Its price is taken off only
@@ -350,7 +354,11 @@ namespace DeskWars
 
 
                     if (btnRocketLauncher.isClicked == true)
+                    {
                         setRocketLauncher = true;
+                        setMachineGun = false;
+                        setPAK = false;
+                    }
 
                     if (setRocketLauncher == true && current.LeftButton == ButtonState.Pressed && Player.Money >= 200 && previous.LeftButton == ButtonState.Released && ValidPos(current))
                     {
@@ -365,7 +373,11 @@ namespace DeskWars
 
 
                     if (btnPAK.isClicked == true)
+                    {
                         setPAK = true;
+                        setMachineGun = false;
+                        setRocketLauncher = false;
+                    }
 
                     if (setPAK == true && current.LeftButton == ButtonState.Pressed && Player.Money >= 250 && previous.LeftButton == ButtonState.Released && ValidPos(current))
                     {
@@ -422,7 +434,10 @@ namespace DeskWars
                     // level. The PAK button is neither updated nor drawn here, and the route
                     // button takes its slot at y 440.
                     if (btnMachineGun.isClicked == true)
+                    {
                         setMachineGun = true;
+                        setRocketLauncher = false;
+                    }
 
                     if (setMachineGun == true && current.LeftButton == ButtonState.Pressed && Player.Money >= 150 && previous.LeftButton == ButtonState.Released && ValidPos(current))
                     {
@@ -437,7 +452,10 @@ namespace DeskWars
 
 
                     if (btnRocketLauncher.isClicked == true)
+                    {
                         setRocketLauncher = true;
+                        setMachineGun = false;
+                    }
 
                     if (setRocketLauncher == true && current.LeftButton == ButtonState.Pressed && Player.Money >= 200 && previous.LeftButton == ButtonState.Released && ValidPos(current))
                     {

@@ -378,6 +378,8 @@ namespace Test1
                     if (btnMachineGun.isClicked)
                     {
                         setMachineGun = true;
+                        setRocketLauncher = false;
+                        setPAK = false;
                     }
                     // Placement needs a tower button to have been picked first and a fresh left
                     // press. The tower goes at the cursor and the flag is cleared, so each
@@ -386,7 +388,7 @@ namespace Test1
                     {
                         // Money is only taken when the placement succeeds. Clicking a button with
                         // too little money leaves the flag set until the player can afford the
-                        // tower.
+                        // tower or picks another.
                         towers.Add(new MachineGun(new Vector2(current.X, current.Y), 0, Content.Load<Texture2D>("Machine_Gun"), Content.Load<SoundEffect>("Machine_Gun_Shoot"), 10, 100, 150));
                         setTower.Play();
                         player.Money -= 150;
@@ -397,6 +399,8 @@ namespace Test1
                     if (btnRocketLauncher.isClicked)
                     {
                         setRocketLauncher = true;
+                        setMachineGun = false;
+                        setPAK = false;
                     }
 
                     if (setRocketLauncher && current.LeftButton == ButtonState.Pressed && player.Money >= 200 && previous.LeftButton == ButtonState.Released)
@@ -411,6 +415,8 @@ namespace Test1
                     if (btnPAK.isClicked)
                     {
                         setPAK = true;
+                        setMachineGun = false;
+                        setRocketLauncher = false;
                     }
 
                     if (setPAK && current.LeftButton == ButtonState.Pressed && player.Money >= 250 && previous.LeftButton == ButtonState.Released)
@@ -636,6 +642,7 @@ namespace Test1
                     if (btnMachineGun.isClicked)
                     {
                         setMachineGun = true;
+                        setRocketLauncher = false;
                     }
                     if (setMachineGun && current.LeftButton == ButtonState.Pressed && player.Money >= 150 && previous.LeftButton == ButtonState.Released)
                     {
@@ -649,6 +656,7 @@ namespace Test1
                     if (btnRocketLauncher.isClicked)
                     {
                         setRocketLauncher = true;
+                        setMachineGun = false;
                     }
 
                     if (setRocketLauncher && current.LeftButton == ButtonState.Pressed && player.Money >= 200 && previous.LeftButton == ButtonState.Released)

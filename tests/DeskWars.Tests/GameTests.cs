@@ -110,7 +110,9 @@ namespace DeskWars.Tests
             Click(300, 150);
             Assert.Equal(0, Money);
 
-            // Too little money: the rocket launcher is armed but not placed.
+            // Too little money: the rocket launcher is armed but not placed. Arming it disarms the
+            // machine gun armed before it.
+            Click(SideX, MachineGunY);
             Click(SideX, RocketLauncherY);
             Click(400, 150);
             Assert.Equal(2, Towers.Count);
