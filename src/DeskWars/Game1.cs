@@ -305,12 +305,14 @@ namespace DeskWars
                     break;
 
                 case GameState.LevelEasy:
-                    // Stop is called on every frame while a level runs. Leaving through win, lose
-                    // or pause-exit starts the menu song again.
+                    // Stop is called on every frame while a level runs. Leaving through home, win,
+                    // lose or pause-exit starts the menu song again.
                     MediaPlayer.Stop();
 
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
                     {
+                        MediaPlayer.Play(AssetManager.Instance.songs["mainMenuSong"]);
+
                         CurrentGameState = GameState.MainMenu;
                         btnHome.isClicked = false;
                     }
@@ -417,6 +419,8 @@ namespace DeskWars
 
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
                     {
+                        MediaPlayer.Play(AssetManager.Instance.songs["mainMenuSong"]);
+
                         CurrentGameState = GameState.MainMenu;
                         btnHome.isClicked = false;
                     }

@@ -360,6 +360,7 @@ namespace Test1
 
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
                     {
+                        MediaPlayer.Play(mainMenuSound);
                         CurrentGameState = GameState.MainMenu;
                         btnHome.isClicked = false;
                     }
@@ -626,6 +627,7 @@ namespace Test1
 
                     if (btnHome.isClicked && previous.LeftButton == ButtonState.Released)
                     {
+                        MediaPlayer.Play(mainMenuSound);
                         CurrentGameState = GameState.MainMenu;
                         btnHome.isClicked = false;
                     }
