@@ -27,16 +27,15 @@ namespace DeskWars
                 Game1.CurrentGameState = Game1.GameState.Lose;
             }
 
-            // Removing while counting upward skips the item that slides into the removed slot; it
-            // is caught on a later update.
-            for (int i=0;i<wave.Count;i++)
+            // Counting down, so removing an item moves none that are still to be checked.
+            for (int i=wave.Count-1;i>=0;i--)
             {
                 if (!wave[i].isVisible)
                 {
                     wave.Remove(wave[i]);
                 }
             }
-            for(int j = 0; j < bullets.Count; j++)
+            for(int j = bullets.Count - 1; j >= 0; j--)
             {
                 if (!bullets[j].isVisible)
                 {

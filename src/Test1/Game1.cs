@@ -585,8 +585,9 @@ namespace Test1
                         CurrentGameState = GameState.Lose;
                     }
 
-                    // Kill all the enemys and projectiles
-                    for (var i = 0; i < wave.Count; i++)
+                    // Kill all the enemys and projectiles, counting down so a removal moves none
+                    // that are still to be checked
+                    for (var i = wave.Count - 1; i >= 0; i--)
                     {
                         if (!wave[i].isVisible)
                         {
@@ -594,7 +595,7 @@ namespace Test1
                         }
                     }
 
-                    for (var i = 0; i < bullets.Count; i++)
+                    for (var i = bullets.Count - 1; i >= 0; i--)
                     {
                         if (!bullets[i].isVisible)
                         {
@@ -812,8 +813,9 @@ namespace Test1
                         CurrentGameState = GameState.Lose;
                     }
 
-                    // Kill all the enemys and projectiles
-                    for (var i = 0; i < wave.Count; i++)
+                    // Kill all the enemys and projectiles, counting down so a removal moves none
+                    // that are still to be checked
+                    for (var i = wave.Count - 1; i >= 0; i--)
                     {
                         if (!wave[i].isVisible)
                         {
@@ -821,7 +823,7 @@ namespace Test1
                         }
                     }
 
-                    for (var i = 0; i < bullets.Count; i++)
+                    for (var i = bullets.Count - 1; i >= 0; i--)
                     {
                         if (!bullets[i].isVisible)
                         {
