@@ -18,7 +18,7 @@ namespace DeskWars
         public float TimeToLife { get; set; }
         public Tower Tower { get; set; }
         private bool targetSet = false;
-        private Enemy tmpEnemy;
+        private Enemy target;
 
         public Bullet(Texture2D projectileTexture, Vector2 position, float speed = 175f)
         {
@@ -34,7 +34,7 @@ namespace DeskWars
             if (!targetSet)
             {
                 targetSet = true;
-                tmpEnemy = nearestEnemy;
+                target = nearestEnemy;
             }
 
 
@@ -47,16 +47,16 @@ namespace DeskWars
                 targetSet = false;
             }
             
-            Vector2 direction = Vector2.Normalize(tmpEnemy.Position - bullet.Position);
+            Vector2 direction = Vector2.Normalize(target.Position - bullet.Position);
             bullet.Position += direction * (float)gameTime.ElapsedGameTime.TotalSeconds * bullet.Speed;
-            bullet.Rotation = (float)Math.Atan2(tmpEnemy.Position.Y - bullet.Position.Y, tmpEnemy.Position.X - bullet.Position.X) + MathHelper.PiOver2;
+            bullet.Rotation = (float)Math.Atan2(target.Position.Y - bullet.Position.Y, target.Position.X - bullet.Position.X) + MathHelper.PiOver2;
 
             // A hit counts within 16 pixels of the target and only while visible, so one bullet
             // deals damage at most once.
-            if (Vector2.Distance(bullet.Position, tmpEnemy.Position) < 16 && bullet.isVisible)
+            if (Vector2.Distance(bullet.Position, target.Position) < 16 && bullet.isVisible)
             {
                 // Damage goes to the locked target that the bullet reached.
-                tmpEnemy.Health -= tower.Damage;
+                target.Health -= tower.Damage;
                 bullet.isVisible = false;
             }
 
