@@ -9,7 +9,7 @@ namespace Test1
         /// <summary>
         /// Highest damage, 20, for 150, with the shared 150 range.
         /// </summary>
-        public PAK(Vector2 position, float rotation, Texture2D texture, SoundEffect shoot, int damage = 20, int costs = 150, double range = 150.0f)
+        public PAK(Vector2 position, float rotation, Texture2D texture, SoundEffect shoot, int damage = 20, int costs = 150, double range = 150)
             : base(position, rotation, texture, shoot, damage, costs, range)
         {
         }

@@ -51,7 +51,7 @@ namespace Test1
             // Atan2 gives the angle from the tower to the enemy with zero along +X; adding pi/2
             // turns that for a sprite whose front faces up. An enemy straight right gives 0 +
             // 1.5708.
-            return (float)Math.Atan2(enemy.Position.Y - Position.Y, enemy.Position.X - Position.X) + 1.5707964f;
+            return (float)Math.Atan2(enemy.Position.Y - Position.Y, enemy.Position.X - Position.X) + MathHelper.PiOver2;
         }
         public void Draw(SpriteBatch spriteBatch)
         {
