@@ -942,7 +942,7 @@ namespace Test1
             count = 100f;
         }
 
-        private Button RndPath()
+        private void RndPath()
         {
             // Add a random path
             var rnd = new Random();
@@ -951,7 +951,6 @@ namespace Test1
             AddSpecialPath(new Vector2(count, rnd.Next(100, 600)));
             // The next bend goes 150 px further right.
             count += 150;
-            return null;
         }
 
         /// <summary>
